@@ -88,6 +88,7 @@ public class BoxController : MonoBehaviour {
 			AudioSource.PlayClipAtPoint(normal_coin[Random.Range(0,normal_coin.Length-1)], transform.position,1);
 
 		}
+		countAccept++;
 		
 		StarClick ();
 	}
