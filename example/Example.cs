@@ -47,7 +47,7 @@ public static class Example
         scroll.bcg1 = Make("Tile1", 0, 0);
         scroll.bcg2 = Make("Tile2", 20, 0);
         scroll.bcg1.AddComponent<SpriteRenderer>().sprite = scroll.bcg2.AddComponent<SpriteRenderer>().sprite = Named<Sprite>("tile")[0];
-        scroll.speed = 300;
+        scroll.speed = 250;
 
         var background = Make("Background", 0, 0);
         background.AddComponent<SpriteRenderer>();

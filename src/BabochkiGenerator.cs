@@ -28,13 +28,13 @@ public class BabochkiGenerator : MonoBehaviour {
 		// The spawn height is random within y_distance above this object.
 		Vector3 newPos = new Vector3 (transform.position.x,Random.Range(transform.position.y,transform.position.y+y_distance), transform.position.z);
 		
-		GameObject prefab = Instantiate (prefabs[Random.Range(0,prefabs.Length-1)])as GameObject;
+		GameObject prefab = Instantiate (prefabs[Random.Range(0,prefabs.Length)])as GameObject;
 		prefab.transform.position = newPos;
 
 		// The nested ranges favour higher values. The inner pick a lies in [min, max] and the
 		// outer pick in [a, max]. The result is truncated to whole frames.
 		float smechenieSpeed = Random.Range ( Random.Range(smechenie_min, smechenie_max), smechenie_max);
-		Vector3 currentSmechenie = smecheniya[Random.Range(0,smecheniya.Length-1)];
+		Vector3 currentSmechenie = smecheniya[Random.Range(0,smecheniya.Length)];
 
 		float curMinSpeed = Random.Range (min_speed, max_speed);
 		// curMaxSpeed is never below curMinSpeed.

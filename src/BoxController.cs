@@ -81,11 +81,11 @@ public class BoxController : MonoBehaviour {
 		Debug.Log ("ADDONE");
 		if (countAccept==2)
 		{ 
-			AudioSource.PlayClipAtPoint(final_coin[Random.Range(0,final_coin.Length-1)], transform.position,1);
+			AudioSource.PlayClipAtPoint(final_coin[Random.Range(0,final_coin.Length)], transform.position,1);
 
 		} else
 		{
-			AudioSource.PlayClipAtPoint(normal_coin[Random.Range(0,normal_coin.Length-1)], transform.position,1);
+			AudioSource.PlayClipAtPoint(normal_coin[Random.Range(0,normal_coin.Length)], transform.position,1);
 
 		}
 		countAccept++;
@@ -164,20 +164,20 @@ public class BoxController : MonoBehaviour {
 				int[] xx = new int[3];
 				
 				
-				int nn = Random.Range (0, positions.Count - 1);
+				int nn = Random.Range (0, positions.Count);
 				xx[0] = positions[nn];
 				positions.RemoveAt(nn);
 				
 				top.GetComponent<GranAccept>().sprite = 
 					new GranAccept.spriteElement (sprite_false_top [xx [0]], sprite_true_top [xx [0]],xx [0]);
-				int n2 = Random.Range (0, positions.Count - 1);
+				int n2 = Random.Range (0, positions.Count);
 				xx [1] = positions [n2];
 				positions.RemoveAt(n2);
 				
 				left.GetComponent<GranAccept>().sprite = 
 					new GranAccept.spriteElement (sprite_false_left [xx [1]], sprite_true_left [xx [1]],xx [1]);
 				
-				int n3 = Random.Range (0, positions.Count - 1);
+				int n3 = Random.Range (0, positions.Count);
 				xx [2] = positions [n3];
 				positions.RemoveAt(n3);
 				
@@ -219,13 +219,13 @@ public class BoxController : MonoBehaviour {
 		switch (num_dragable)
 		{
 		case 0:
-			prefab = star_left_prefab[Random.Range(0, star_left_prefab.Length-1)];
+			prefab = star_left_prefab[Random.Range(0, star_left_prefab.Length)];
 			break;
 		case 1:
-			prefab = star_right_prefab[Random.Range(0, star_right_prefab.Length-1)];
+			prefab = star_right_prefab[Random.Range(0, star_right_prefab.Length)];
 			break;
 		case 2:
-			prefab = star_top_prefab[Random.Range(0, star_top_prefab.Length-1)];
+			prefab = star_top_prefab[Random.Range(0, star_top_prefab.Length)];
 			break;
 		}
 

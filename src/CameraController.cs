@@ -24,7 +24,7 @@ public class CameraController : MonoBehaviour
     void Start()
     {
         current_bcg1 = true;
-        speed *= Time.deltaTime;
+        speed *= Time.fixedDeltaTime;
 
         if (!right)
         {
@@ -36,7 +36,7 @@ public class CameraController : MonoBehaviour
         else
         {
             // Tiles at 0 and 20 give scale_x 20, sp 20.4, sp_up -19.6.
-            scale_x = bcg2.transform.position.x + bcg1.transform.position.x;
+            scale_x = bcg2.transform.position.x - bcg1.transform.position.x;
             // Negated so the shared "x - pos_translate" moves the tiles rightward.
             speed *= -1;
             sp = left_x + scale_x;

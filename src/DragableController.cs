@@ -62,8 +62,7 @@ public class DragableController : MonoBehaviour {
 		transform.position = start_pos;
 		Destroy (GetComponent<BoxCollider2D> ());
 		
-		gameObject.AddComponent<BoxCollider2D> ();
-		gameObject.GetComponent<BoxCollider2D> ().size = new Vector3 (0.5f, 0.5f);
+		gameObject.AddComponent<BoxCollider2D> ().size = new Vector3 (0.5f, 0.5f);
 	}
 	
 	public void setFalse()
@@ -88,7 +87,7 @@ public class DragableController : MonoBehaviour {
 		// offset keeps the grab point under the pointer, so the piece does not jump to its centre
 		// when dragged.
 		screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
-		offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,Input.mousePosition.z));
+		offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,screenPoint.z));
 	}
 
 	void OnMouseDrag(){
@@ -134,7 +133,7 @@ public class DragableController : MonoBehaviour {
 		GetComponent<BoxCollider2D> ().enabled = true;
 	   	GetComponent<SpriteRenderer>().enabled = true;
 		transform.position = start_pos;
-		AudioSource.PlayClipAtPoint(miss_click[Random.Range(0,miss_click.Length-1)], transform.position);
+		AudioSource.PlayClipAtPoint(miss_click[Random.Range(0,miss_click.Length)], transform.position);
 
 	}
 

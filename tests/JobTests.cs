@@ -69,6 +69,7 @@ public class JobTests
         Assert.True(Get<BoxCollider2D>(solved).enabled);
         Assert.NotNull(Shown("TopPiece"));
         Assert.Equal(3, Box.stars_count);
+        Assert.All(Pieces, piece => Assert.Equal(0.5f, Get<BoxCollider2D>(piece).size.x));
     }
 
     [Fact]

@@ -16,6 +16,8 @@ namespace GoogleMobileAds
             return new AndroidBannerClient(listener);
 #elif UNITY_IPHONE
             return new IOSBannerClient(listener);
+#else
+            throw new System.PlatformNotSupportedException("Ads are served only on Android and iOS.");
 #endif
         }
 
@@ -25,6 +27,8 @@ namespace GoogleMobileAds
             return new AndroidInterstitialClient(listener);
 #elif UNITY_IPHONE
             return new IOSInterstitialClient(listener);
+#else
+            throw new System.PlatformNotSupportedException("Ads are served only on Android and iOS.");
 #endif
         }
     }

@@ -81,6 +81,8 @@ namespace UnityEngine
         /// A frame's length, or the fixed step inside FixedUpdate.
         /// </summary>
         public static float deltaTime { get; internal set; } = Host.FrameLength;
+
+        public static float fixedDeltaTime => Host.FixedStep;
     }
 
     public static class Input
