@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Loops two background tiles: both slide by the same amount each fixed step, and a tile past sp
-/// jumps to sp_up at the far end.
+/// Loops two background tiles: both slide by the same amount each fixed step, and a tile past
+/// end_x jumps to start_x at the far end.
 /// </summary>
 public class CameraController : MonoBehaviour
 {
@@ -14,8 +14,8 @@ public class CameraController : MonoBehaviour
     public bool right;
     private Vector3 transform_bcg1;
     private Vector3 transform_bcg2;
-    private float sp;
-    private float sp_up;
+    private float end_x;
+    private float start_x;
     private float pos_translate;
     public float left_x = 0.4f;
     public float bcg_z = 6;
@@ -28,19 +28,19 @@ public class CameraController : MonoBehaviour
 
         if (!right)
         {
-            // Tiles at 0 and 20 with left_x 0.4 give scale_x 20, sp -19.6, sp_up 20.4.
+            // Tiles at 0 and 20 with left_x 0.4 give scale_x 20, end_x -19.6, start_x 20.4.
             scale_x = bcg2.transform.position.x - bcg1.transform.position.x;
-            sp = left_x - scale_x;
-            sp_up = left_x + scale_x;
+            end_x = left_x - scale_x;
+            start_x = left_x + scale_x;
         }
         else
         {
-            // Tiles at 0 and 20 give scale_x 20, sp 20.4, sp_up -19.6.
+            // Tiles at 0 and 20 give scale_x 20, end_x 20.4, start_x -19.6.
             scale_x = bcg2.transform.position.x - bcg1.transform.position.x;
             // Negated so the shared "x - pos_translate" moves the tiles rightward.
             speed *= -1;
-            sp = left_x + scale_x;
-            sp_up = left_x - scale_x;
+            end_x = left_x + scale_x;
+            start_x = left_x - scale_x;
         }
         // Each move writes these z values, so both tiles are held at depth bcg_z.
         transform_bcg1 = new Vector3(0, 0, bcg_z);
@@ -73,18 +73,18 @@ public class CameraController : MonoBehaviour
 
         // Inside FixedUpdate, Time.deltaTime is the fixed timestep, so every step moves equally.
         pos_translate = speed * Time.deltaTime;
-        // Skipped while the other tile already sits at sp_up, so the two never share it.
-        if (bcg1.transform.position.x <= sp && bcg2.transform.position.x != sp_up)
+        // Skipped while the other tile already sits at start_x, so the two never share it.
+        if (bcg1.transform.position.x <= end_x && bcg2.transform.position.x != start_x)
         {
-            transform_bcg1.x = sp_up - pos_translate;
+            transform_bcg1.x = start_x - pos_translate;
             transform_bcg1.y = bcg1.transform.position.y;
             bcg1.transform.position = transform_bcg1;
         }
-        else if(bcg2.transform.position.x <= sp)
+        else if(bcg2.transform.position.x <= end_x)
         {
-            if (bcg1.transform.position.x != sp_up)
+            if (bcg1.transform.position.x != start_x)
             {
-                transform_bcg2.x = sp_up - pos_translate;
+                transform_bcg2.x = start_x - pos_translate;
                 transform_bcg2.y = bcg2.transform.position.y;
                 bcg2.transform.position = transform_bcg2;
             }
@@ -107,15 +107,15 @@ public class CameraController : MonoBehaviour
         transform_bcg2.y = 0;
 
         // On a wrap step neither tile slides.
-        if (bcg1.transform.position.x > sp)
+        if (bcg1.transform.position.x > end_x)
         {
-            transform_bcg1.x = sp_up;
+            transform_bcg1.x = start_x;
             transform_bcg1.y = bcg1.transform.position.y;
             bcg1.transform.position = transform_bcg1;
         }
-        else if (bcg2.transform.position.x > sp)
+        else if (bcg2.transform.position.x > end_x)
         {
-            transform_bcg2.x = sp_up;
+            transform_bcg2.x = start_x;
             transform_bcg2.y = bcg2.transform.position.y;
             bcg2.transform.position = transform_bcg2;
         }
