@@ -99,27 +99,27 @@ public class BoxController : MonoBehaviour {
 	/// </summary>
 	private int getPosition(List<int> positionsIsset){
 		
-		 int x = 0;
+		 int index = 0;
 		
 		for (int i = 0; i < 10; i++) {
-			bool isseted = false;
+			bool taken = false;
 			
-			x = Random.Range (0, sprite_false_top.Length);
+			index = Random.Range (0, sprite_false_top.Length);
 			
 			for (int j = 0; j < positionsIsset.Count; j++) {
 				
-				if (positionsIsset[j] == x)
+				if (positionsIsset[j] == index)
 				{  
-					isseted = true;
+					taken = true;
 					break;
 				}
 			}
 			
-			if (!isseted)
+			if (!taken)
 				break;
 		}
 		
-		return x;
+		return index;
 	}
 
 	/// <summary>
@@ -131,8 +131,7 @@ public class BoxController : MonoBehaviour {
 
 		GetComponent<Animation> ().clip = Animations [0];
 		GetComponent<Animation> ().Play ();
-		float time = Time.deltaTime * 25;
-		Debug.Log (time);
+		Debug.Log (Time.deltaTime * 25);
 		yield return new WaitForSeconds(1.2f);
 		Peppa.StartPeppa ();
 		yield return new WaitForSeconds(5.8f);
@@ -161,28 +160,28 @@ public class BoxController : MonoBehaviour {
 					positions.Add(i);
 				}
 				
-				int[] xx = new int[3];
+				int[] indexes = new int[3];
 				
 				
-				int nn = Random.Range (0, positions.Count);
-				xx[0] = positions[nn];
-				positions.RemoveAt(nn);
+				int n1 = Random.Range (0, positions.Count);
+				indexes[0] = positions[n1];
+				positions.RemoveAt(n1);
 				
 				top.GetComponent<GranAccept>().sprite = 
-					new GranAccept.spriteElement (sprite_false_top [xx [0]], sprite_true_top [xx [0]],xx [0]);
+					new GranAccept.spriteElement (sprite_false_top [indexes [0]], sprite_true_top [indexes [0]],indexes [0]);
 				int n2 = Random.Range (0, positions.Count);
-				xx [1] = positions [n2];
+				indexes [1] = positions [n2];
 				positions.RemoveAt(n2);
 				
 				left.GetComponent<GranAccept>().sprite = 
-					new GranAccept.spriteElement (sprite_false_left [xx [1]], sprite_true_left [xx [1]],xx [1]);
+					new GranAccept.spriteElement (sprite_false_left [indexes [1]], sprite_true_left [indexes [1]],indexes [1]);
 				
 				int n3 = Random.Range (0, positions.Count);
-				xx [2] = positions [n3];
+				indexes [2] = positions [n3];
 				positions.RemoveAt(n3);
 				
 				right.GetComponent<GranAccept>().sprite = 
-					new GranAccept.spriteElement (sprite_false_right [xx [2]], sprite_true_right [xx [2]],xx [2]);
+					new GranAccept.spriteElement (sprite_false_right [indexes [2]], sprite_true_right [indexes [2]],indexes [2]);
 				
 				top.GetComponent<GranAccept> ().setLeftSprite ();
 				left.GetComponent<GranAccept> ().setLeftSprite ();
@@ -190,17 +189,17 @@ public class BoxController : MonoBehaviour {
 				
 				countAccept = 0;
 		        stars_count = 3;
-				Debug.Log (string.Format ("{0} \\ {1} \\ {2}", xx [0], xx [1], xx [2]));
+				Debug.Log (string.Format ("{0} \\ {1} \\ {2}", indexes [0], indexes [1], indexes [2]));
 				
-				List<int > deltaList = new List<int>();
-				deltaList.Add(xx[0]);
-				deltaList.Add(xx[1]);
-				deltaList.Add(xx[2]);
+				List<int > sortedIndexes = new List<int>();
+				sortedIndexes.Add(indexes[0]);
+				sortedIndexes.Add(indexes[1]);
+				sortedIndexes.Add(indexes[2]);
 				
 				// Sorted so ObjectsController receives the indexes in ascending order, whichever
 				// face got which.
-				deltaList.Sort();
-		      objectsController.startNewGame(deltaList[0],deltaList[1], deltaList[2]);
+				sortedIndexes.Sort();
+		      objectsController.startNewGame(sortedIndexes[0],sortedIndexes[1], sortedIndexes[2]);
 		// The first call skips this because gameStarted is still false. Later rounds destroy the
 		// last star only while stars is false.
 		if (gameStarted && !stars && star!=null)

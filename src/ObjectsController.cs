@@ -36,23 +36,23 @@ public class ObjectsController : MonoBehaviour {
     /// are taken, the last draw is returned anyway.
     /// </summary>
     int getPosition(List<int> positionsIsset) {
-        int tmp = 0;
+        int index = 0;
 
         for(int i  = 0 ; i<10; i++)
         {
-            bool find = false;
-            // Range with int arguments excludes the upper bound, so tmp is always a valid index.
-            tmp =  Random.Range(0,positions.Length);
+            bool taken = false;
+            // Range with int arguments excludes the upper bound, so index is always in range.
+            index =  Random.Range(0,positions.Length);
             for (int j = 0; j < positionsIsset.Count; j++){
-                if (positionsIsset[j] == tmp ) {
-                    find = true;
+                if (positionsIsset[j] == index ) {
+                    taken = true;
                     break;
                 }
             }
 
-            if (!find) break;
+            if (!taken) break;
         }
-        return tmp;
+        return index;
     }
 
     /// <summary>
