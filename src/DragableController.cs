@@ -109,11 +109,10 @@ public class DragableController : MonoBehaviour {
 	/// The piece hides, the face receives num and this object, and then ObjectsController learns
 	/// which slot was used.
 	/// </summary>
-	void changeSprite(GameObject gameObject, int num)
+	void changeSprite(GameObject face, int num)
 	{
 		GetComponent<SpriteRenderer>().enabled = false;
-		GranAccept id = gameObject.GetComponent<GranAccept> ();
-		id.changeAccept (num, this.gameObject);
+		face.GetComponent<GranAccept> ().changeAccept (num, gameObject);
 		transform.parent.gameObject.GetComponent<ObjectsController> ().DragableAction (num_dragable);
 	}
 	public void setOff ()
@@ -141,8 +140,6 @@ public class DragableController : MonoBehaviour {
 	{
 		 // Disabled first so the raycast finds what lies under the piece, not the piece itself.
 		 GetComponent<BoxCollider2D> ().enabled = false;
-		aHit = new RaycastHit2D ();
-		
 		// position minus offset is the current pointer point. A zero direction tests only that
 		// point.
 		if (aHit = Physics2D.Raycast(transform.position -offset , Vector2.zero))
@@ -150,7 +147,7 @@ public class DragableController : MonoBehaviour {
 			Debug.Log("raycast ok");
 			Debug.Log(aHit.transform.tag);
 			// Only objects tagged "boxObjects" accept a drop. Anything else sends the piece back.
-			if (aHit.transform.tag.ToString () == "boxObjects") {
+			if (aHit.transform.tag == "boxObjects") {
 				Debug.Log ("Objects");
 				changeSprite (aHit.collider.gameObject, num);
 			} else {

@@ -63,17 +63,17 @@ public class GranAccept : MonoBehaviour {
     /// On a number match the slot is solved and setOff is called on the piece; otherwise setOn.
     /// </summary>
     public void changeAccept(int num, GameObject dragableObject) {
-        DragableController tmp = dragableObject.GetComponent<DragableController>();
+        DragableController dragable = dragableObject.GetComponent<DragableController>();
 
         Debug.Log(string.Format("your log:{0}  change:{1}", num, sprite.num));
         if(sprite.num == num ){
             Accept = true;
-            setRightSprite(dragableObject.GetComponent<DragableController>().num_dragable);
+            setRightSprite(dragable.num_dragable);
 
-            tmp.setOff();
+            dragable.setOff();
         }
         else
-            tmp.setOn();
+            dragable.setOn();
     }
 
 	// Update is called once per frame
