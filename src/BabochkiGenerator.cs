@@ -28,26 +28,26 @@ public class BabochkiGenerator : MonoBehaviour {
 		// The spawn height is random within y_distance above this object.
 		Vector3 newPos = new Vector3 (transform.position.x,Random.Range(transform.position.y,transform.position.y+y_distance), transform.position.z);
 		
-		GameObject prefab = Instantiate (prefabs[Random.Range(0,prefabs.Length)])as GameObject;
-		prefab.transform.position = newPos;
+		GameObject butterfly = Instantiate (prefabs[Random.Range(0,prefabs.Length)])as GameObject;
+		butterfly.transform.position = newPos;
 
 		// The nested ranges favour higher values. The inner pick a lies in [min, max] and the
 		// outer pick in [a, max]. The result is truncated to whole frames.
-		float smechenieSpeed = Random.Range ( Random.Range(smechenie_min, smechenie_max), smechenie_max);
+		float smechenieFrames = Random.Range ( Random.Range(smechenie_min, smechenie_max), smechenie_max);
 		Vector3 currentSmechenie = smecheniya[Random.Range(0,smecheniya.Length)];
 
 		float curMinSpeed = Random.Range (min_speed, max_speed);
 		// curMaxSpeed is never below curMinSpeed.
 		float curMaxSpeed = Random.Range (curMinSpeed, max_speed);
 
-		Babochkacontroller prefabScript = prefab.GetComponent<Babochkacontroller>();
-		prefabScript.min_speed = curMinSpeed;
-		prefabScript.max_speed = curMaxSpeed;
-		prefabScript.smechenie =currentSmechenie;
-		prefabScript.smechenie_max =(int) smechenieSpeed;
-		prefabScript.end_x = end_x;
+		Babochkacontroller butterflyScript = butterfly.GetComponent<Babochkacontroller>();
+		butterflyScript.min_speed = curMinSpeed;
+		butterflyScript.max_speed = curMaxSpeed;
+		butterflyScript.smechenie =currentSmechenie;
+		butterflyScript.smechenie_max =(int) smechenieFrames;
+		butterflyScript.end_x = end_x;
 		// The fields are assigned before SetActive(true) so the butterfly's Start reads them.
-		prefab.SetActive(true);
+		butterfly.SetActive(true);
 		StartCoroutine("generator");
 	}
 	void Update () {
